@@ -1,0 +1,12 @@
+namespace ThreeCS
+{
+    public enum VerticalAlign
+    {
+        /// <summary>
+        /// Vertical alignment of text within its box, from top to bottom.
+        /// </summary>
+        Top,
+        Middle,
+        Bottom
+    }
+}
