@@ -1,6 +1,5 @@
 using System.Numerics;
 using Microsoft.JSInterop;
-using R2S.Core.DataTransfer;
 
 namespace ThreeCS;
 

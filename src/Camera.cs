@@ -19,6 +19,10 @@ namespace ThreeCS
     /// </summary>
     public abstract class Camera : Object3DBase, ICamera
     {
+        protected Camera(Three three) : base(three)
+        {
+        }
+
         /// <summary>
         /// The projection matrix (camera -> NDC).
         /// Corresponds to Three.js camera.projectionMatrix.

@@ -9,8 +9,15 @@ namespace ThreeCS
     /// </summary>
     public class Font : ThreeReference
     {
+        public Font(Three three) : base(three)
+        {
+            TypeIdentifier = nameof(Font);
+        }
+
         /// <inheritdoc />
         public override string TypeIdentifier { get; }
+
+        public static Font FromReference(Three three, IJSObjectReference reference) => new Font(three) { Reference = reference };
 
         /// <summary>
         /// Generates the shapes that correspond to the given text string and size.

@@ -21,6 +21,9 @@ using Microsoft.JSInterop;
             return texture;
         }
 
+        public void SetImage(object tileManagerReference, IMaterial material, Mesh backgroundMesh, IMaterial backgroundMaterial, Uri uri, CancellationToken ct = default)
+            => SetImageFromUri(tileManagerReference, material, backgroundMesh, backgroundMaterial, uri, ct);
+
         public override async ValueTask DisposeAsync()
         {
             // The browser object is disposed first, while the reference is still valid to call

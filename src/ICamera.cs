@@ -53,7 +53,7 @@ namespace ThreeCS
         /// <summary>
         /// This updates the camera projection matrix. Must be called after change of parameters.
         /// </summary>
-        Task UpdateProjectionMatrix();
+        Task UpdateProjectionMatrixAsync();
 
         /// <summary>
         /// Updates the global transform of the object. Must be called after change of parameters.
@@ -64,6 +64,6 @@ namespace ThreeCS
         /// <summary>
         /// Returns a reference to a clone of this instance.
         /// </summary>
-        Task<IJSObjectReference> Clone();
+        Task<IJSObjectReference?> CloneAsync();
     }
 }

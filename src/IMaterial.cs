@@ -5,8 +5,8 @@ namespace ThreeCS
     /// </summary>
     public interface IMaterial : IThreeReference, IAsyncDisposable
     {
-        Task SetOpacity(double opacity);
+        Task SetOpacityAsync(double opacity);
 
-        Task SetDepthTest(bool depthTest);
+        Task SetDepthTestAsync(bool depthTest);
     }
 }

@@ -21,7 +21,7 @@ namespace ThreeCS
 
         Task Remove(IThreeReference item);
 
-        Task RenderOrder(double renderOrder);
+        Task SetRenderOrder(double renderOrder);
 
         /// <summary>
         /// Synchronous, unlike most members, so the update is not awaited by the caller.

@@ -12,30 +12,30 @@ namespace ThreeCS
         /// Creates a Object3D
         /// </summary>
         /// <returns>An awaitable Task that represents a new Object3D</returns>
-        Task<Object3D> CreateObject3D();
+        Task<Object3D> CreateObject3DAsync();
 
         /// <summary>
         /// Creates a new ExrLoader
         /// </summary>
-        Task<ExrLoader> CreateExrLoader();
+        Task<ExrLoader> CreateExrLoaderAsync();
 
         /// <summary>
         /// Creates a Texture
         /// </summary>
         /// <returns>An awaitable Task that represents a new Texture</returns>
-        Task<Texture> CreateTexture();
+        Task<Texture> CreateTextureAsync();
 
         /// <summary>
         /// Creates a Data Texture
         /// </summary>
         /// <returns>An awaitable Task that represents a new DataTexture</returns>
-        Task<DataTexture> CreateDataTexture();
+        Task<DataTexture> CreateDataTextureAsync();
 
         /// <summary>
         /// Creates a Scene
         /// </summary>
         /// <returns>An awaitable Task that represents a new Scene</returns>
-        Task<Scene> CreateScene();
+        Task<Scene> CreateSceneAsync();
 
         /// <summary>
         /// Creates a Mesh
@@ -43,7 +43,7 @@ namespace ThreeCS
         /// <param name="geometry">A reference to a Geometry</param>
         /// <param name="material">A reference to a Material</param>
         /// <returns>An awaitable Task that Initializes a new instance of the Mesh class</returns>
-        Task<Mesh> CreateMesh(IGeometry geometry, IMaterial material);
+        Task<Mesh> CreateMeshAsync(IGeometry geometry, IMaterial material);
 
         /// <summary>
         /// Creates a Mesh
@@ -51,7 +51,7 @@ namespace ThreeCS
         /// <param name="geometry">A reference to a Geometry</param>
         /// <param name="materials">A reference to a Material</param>
         /// <returns>An awaitable Task that Initializes a new instance of the Mesh class</returns>
-        Task<Mesh> CreateMesh(IGeometry geometry, IEnumerable<IMaterial> materials);
+        Task<Mesh> CreateMeshAsync(IGeometry geometry, IEnumerable<IMaterial> materials);
 
         /// <summary>
         /// Sets the specified value on the object and the property.

@@ -7,7 +7,7 @@ public partial class Mesh : Object3DBase, IAsyncDisposable
 {
     public override string TypeIdentifier => "mesh";
 
-    public new static async Task<Mesh> New(Three three, IGeometry geometry, IMaterial material, int layer, object identifier)
+    public new static async Task<Mesh> CreateAsync(Three three, IGeometry geometry, IMaterial material, int layer, object identifier)
     {
         var instance = new Mesh(three);
 
@@ -17,7 +17,7 @@ public partial class Mesh : Object3DBase, IAsyncDisposable
         return instance;
     }
 
-    public new static async Task<Mesh> New(Three three, IGeometry geometry, IMaterial material)
+    public new static async Task<Mesh> CreateAsync(Three three, IGeometry geometry, IMaterial material)
     {
         var instance = new Mesh(three);
 
@@ -26,7 +26,7 @@ public partial class Mesh : Object3DBase, IAsyncDisposable
         return instance;
     }
 
-    public static async Task<Mesh> New(Three three, IGeometry geometry, IEnumerable<IMaterial> materials)
+    public static async Task<Mesh> CreateAsync(Three three, IGeometry geometry, IEnumerable<IMaterial> materials)
     {
         var instance = new Mesh(three);
 

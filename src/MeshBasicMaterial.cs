@@ -10,14 +10,14 @@ public partial class MeshBasicMaterial : ThreeReference, IMaterial, IAsyncDispos
     /// </summary>
     /// <param name="three">Three</param>
     /// <returns>MeshBasicMaterial</returns>
-    public static async Task<MeshBasicMaterial> New(Three three,
+    public static async Task<MeshBasicMaterial> CreateAsync(Three three,
         double color = 16777215,
         ITexture? map = null,
         Blending? blending = null,
         bool depthTest = true,
         bool transparent = false,
         double opacity = 1,
-        Side side = Side.Front,
+        Side side = Side.FrontSide,
         bool wireframe = false)
     {
         // The default color 16777215 is 0xFFFFFF, white; side is passed as its integer value.
@@ -39,14 +39,14 @@ public partial class MeshBasicMaterial : ThreeReference, IMaterial, IAsyncDispos
         await Reference.DisposeAsync();
     }
 
-    public async Task SetAsync(bool depthTest)
+    public async Task SetDepthTestAsync(bool depthTest)
     {
         // The property name comes from nameof, so renaming the parameter changes the JavaScript
         // property that is set.
         await Three.SetAsync(this, nameof(depthTest), depthTest);
     }
 
-    public override async Task SetAsync(double opacity)
+    public async Task SetOpacityAsync(double opacity)
     {
         await Three.SetAsync(this, nameof(opacity), opacity);
     }

@@ -7,7 +7,7 @@ public partial class Object3D : Object3DBase, IAsyncDisposable
 {
     public override string TypeIdentifier => "object";
 
-    public new static async Task<Object3D> New(Three three)
+    public new static async Task<Object3D> CreateAsync(Three three)
     {
         var instance = new Object3D(three);
 

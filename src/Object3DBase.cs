@@ -138,11 +138,9 @@ public abstract partial class Object3DBase : ThreeReference, IObject3D {
 		return vector;
 	}
 
-	public async Task SetPosition(Vector3D vector)
+	public void SetPosition(Vector3D vector)
 	{
-		// Passes the vector to LookAt, so the object turns toward the point and the position is
-		// not written.
-		await LookAt(vector.X, vector.Y, vector.Z);
+		SetPosition(vector.X, vector.Y, vector.Z);
 	}
 	
 	public async Task LookAt(double x, double y, double z)
@@ -192,17 +190,17 @@ public abstract partial class Object3DBase : ThreeReference, IObject3D {
 
 	public async Task SetRotation(double x, double y, double z, string order = "XYZ")
 	{
-		await Three.SetRotation(this, x, y, z, order);
+		await Three.SetRotationAsync(this, x, y, z, order);
 	}
 	
 	public async Task SetScale(double scale)
 	{
-		await Three.SetScale(this, scale);
+		await Three.SetScaleAsync(this, scale);
 	}
 	
 	public async Task SetScale(double x, double y, double z)
 	{
-		await Three.SetScale(this, x, y, z);
+		await Three.SetScaleAsync(this, x, y, z);
 	}
 
 	public async Task SyncMatrixWorld()

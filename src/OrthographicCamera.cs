@@ -14,7 +14,7 @@ namespace ThreeCS
         public static async Task<OrthographicCamera> CloneAsync(Three three, ICamera camera)
         {
             var orthographicCamera = new OrthographicCamera(three);
-            var result = await camera.Clone();
+            var result = await camera.CloneAsync();
             orthographicCamera.SetReference(result);
             return orthographicCamera;
         }

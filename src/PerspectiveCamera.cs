@@ -13,7 +13,7 @@ namespace ThreeCS
         public static async Task<PerspectiveCamera> CloneAsync(Three three, ICamera camera)
         {
             var perspectiveCamera = new PerspectiveCamera(three);
-            var result = await camera.Clone();
+            var result = await camera.CloneAsync();
             perspectiveCamera.SetReference(result);
             return perspectiveCamera;
         }

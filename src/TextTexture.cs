@@ -56,6 +56,9 @@ public sealed class TextTexture : ThreeReference, ITexture
         return instance;
     }
 
+    public void SetImage(object tileManagerReference, IMaterial material, Mesh backgroundMesh, IMaterial backgroundMaterial, Uri uri, CancellationToken ct = default)
+        => SetImageFromUri(tileManagerReference, material, backgroundMesh, backgroundMaterial, uri, ct);
+
     public async ValueTask DisposeAsync()
     {
         // Disposes the texture in the browser first, since the handle released on the next line is

@@ -11,6 +11,8 @@ public class Texture : ThreeReference, ITexture
 
     public override string TypeIdentifier => nameof(Texture);
 
+    public static Texture FromReference(Three three, IJSObjectReference reference) => new Texture(three) { Reference = reference };
+
     public static async Task<Texture> CreateAsync(
         Three three,
         IJSObjectReference canvas)
@@ -20,6 +22,9 @@ public class Texture : ThreeReference, ITexture
         await instance.RegisterAsync(canvas);
         return instance;
     }
+
+    public void SetImage(object tileManagerReference, IMaterial material, Mesh backgroundMesh, IMaterial backgroundMaterial, Uri uri, CancellationToken ct = default)
+        => SetImageFromUri(tileManagerReference, material, backgroundMesh, backgroundMaterial, uri, ct);
 
     public async ValueTask DisposeAsync()
     {

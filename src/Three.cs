@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using WELSAVEL.R2S.Core.DataTransfer;
 using Microsoft.JSInterop;
+using ThreeCS.Loaders;
 
 namespace ThreeCS
 {
@@ -17,6 +18,11 @@ namespace ThreeCS
 		public virtual IJSRuntime JSRuntime { get; }
 
 		public virtual IJSObjectReference Reference => reference;
+
+		public Three(IJSRuntime jsRuntime)
+		{
+			JSRuntime = jsRuntime;
+		}
 
 		public async Task<T> GetAsync<T>(IThreeReference threeReference, string method)
 		{
@@ -42,6 +48,21 @@ namespace ThreeCS
 		public async Task<Mesh> CreateMeshAsync(IGeometry geometry, IEnumerable<IMaterial> materials)
 		{
 			return await Mesh.CreateAsync(this, geometry, materials);
+		}
+
+		public async Task<ExrLoader> CreateExrLoaderAsync()
+		{
+			return await ExrLoader.CreateAsync(this);
+		}
+
+		public async Task<Texture> CreateTextureAsync()
+		{
+			return await Texture.CreateAsync(this, null!);
+		}
+
+		public async Task<DataTexture> CreateDataTextureAsync()
+		{
+			return await DataTexture.CreateAsync(this);
 		}
 
 		public async Task<Object3D> CreateObject3DAsync()

@@ -1,5 +1,4 @@
 using Microsoft.JSInterop;
-using ThreeCS.Controls;
 
 namespace ThreeCS.Loaders
 {

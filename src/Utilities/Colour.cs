@@ -12,10 +12,9 @@ public sealed class Colour {
         return await LineBasicMaterial.CreateAsync(
             three,
             color: Rgb,
-            lineWidth: lineWidth!.Value,
+            linewidth: lineWidth!.Value,
             blending: Blending.NormalBlending,
             depthTest: true,
-            makeFlat: true,
             opacity: Opacity,
             side: Side.FrontSide
         );
@@ -31,7 +30,6 @@ public sealed class Colour {
            map: null,
            blending: Blending.NormalBlending,
            depthTest: true,
-           makeWhite: true,
            opacity: Opacity,
            side: Side.DoubleSide,
            transparent: false
