@@ -146,9 +146,9 @@ public abstract partial class Object3DBase : ThreeReference, IObject3D {
 	public async Task LookAt(double x, double y, double z)
 	{
 		await Reference.InvokeVoidAsync("lookAt", x, y, z);
-		// Re-reads the world matrix so MatrixWorld and MatrixWorldInverse reflect the new
-		// orientation.
-		await SyncMatrixWorld();
+		// lookAt only turns the object, so the world matrix is updated, then re-read, for
+		// MatrixWorld and MatrixWorldInverse to reflect the new orientation.
+		await UpdateMatrixWorld(false);
 	}
 
 	public async Task RotateAboutPoint(Vector3D point, Vector3D axis, double angle)

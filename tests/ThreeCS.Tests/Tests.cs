@@ -12,11 +12,27 @@ public static partial class Tests
     public static IEnumerable<(string, Func<Task>)> All(Three three, IJSRuntime js) =>
     [
         ("start: register, default up, factories, dispose", () => Start(js)),
+        ("scene graph: mesh layer and identifier, add, remove, clear", () => SceneGraph(three)),
+        ("transforms: position, scale, rotation, render order, matrices, look at", () => Transforms(three)),
+        ("layers: set, enable, toggle, disable, all; raycaster", () => LayersOfObjects(three)),
+        ("cameras: projection sync, update, clone, orthographic resize", () => Cameras(three)),
+        ("geometries: types, rotate, scale, translate, bounding box", () => Geometries(three)),
+        ("materials: opacity, depth test, Colour", () => Materials(three)),
+        ("lines: line and loop distances", () => Lines(three)),
+        ("sprite, lights on layers, helpers", () => SpritesLightsHelpers(three)),
+        ("frustum from camera; renderer settings", () => FrustumAndRenderer(three)),
+        ("bounding boxes of points", BoundingBoxes),
     ];
 
     static void Equal<T>(T expected, T actual, string what)
     {
         if (!EqualityComparer<T>.Default.Equals(expected, actual))
+            throw new Exception($"{what}: expected {expected}, got {actual}");
+    }
+
+    static void Equal<T>(T expected, T actual, Func<T, T, bool> same, string what)
+    {
+        if (!same(expected, actual))
             throw new Exception($"{what}: expected {expected}, got {actual}");
     }
 
