@@ -22,6 +22,11 @@ public static partial class Tests
         ("sprite, lights on layers, helpers", () => SpritesLightsHelpers(three)),
         ("frustum from camera; renderer settings", () => FrustumAndRenderer(three)),
         ("bounding boxes of points", BoundingBoxes),
+        ("canvas textures: text, wrapped text, gradient, canvas", () => CanvasTextures(three, js)),
+        ("images: TextureLoader, SetImage, cancelled SetImage", () => Images(three, js)),
+        ("EXR into a data texture", () => Exr(three, js)),
+        ("text from a typeface and shapes from SVG", () => TextAndSvg(three)),
+        ("shape from points: scale, translate, bounding box, geometry", () => ShapesFromPoints(three)),
     ];
 
     static void Equal<T>(T expected, T actual, string what)

@@ -70,7 +70,7 @@ function lineMaterial(type, options, blending, depthTest, transparent, opacity, 
 export function create() {
 	return {
 		get(target, path) {
-			const value = path.split('.').reduce((o, key) => o[key], target);
+			const value = path.split('.').reduce((o, key) => o?.[key], target);
 			return ArrayBuffer.isView(value) ? Array.from(value) : value;
 		},
 		set(target, path, value) {
