@@ -27,6 +27,8 @@ public static partial class Tests
         ("EXR into a data texture", () => Exr(three, js)),
         ("text from a typeface and shapes from SVG", () => TextAndSvg(three)),
         ("shape from points: scale, translate, bounding box, geometry", () => ShapesFromPoints(three)),
+        ("models: glTF and FBX into a scene with progress; a missing one", () => Models(three, js)),
+        ("tiles: a subscribed mesh reports its tile when rendered", () => Tiles(three, js)),
     ];
 
     static void Equal<T>(T expected, T actual, string what)
