@@ -6,7 +6,7 @@ cd "$(dirname "$0")/.."
 port=${TEST_PORT:-5199}
 dotnet build tests/ThreeCS.Tests -nologo -v q || exit 1
 
-dotnet run --no-build --project tests/ThreeCS.Tests --urls "http://127.0.0.1:$port" > /tmp/threecs-server.log 2>&1 &
+dotnet run --no-build --project tests/ThreeCS.Tests --urls "http://127.0.0.1:$port" > /dev/null 2>&1 &
 server=$!
 profile=$(mktemp -d)
 log=$(mktemp)

@@ -248,6 +248,6 @@ export function create() {
 		Font: json => new FontLoader().parse(JSON.parse(json)),
 		font: (loader, json) => loader.parse(JSON.parse(json)),
 		svg: (loader, markup) =>
-			shapes(loader.parse(markup).paths.flatMap(path => SVGLoader.createShapes(path)).map(polygon))
+			shapes(loader.parse(markup).paths.flatMap(path => path.toShapes(true)).map(polygon))
 	};
 }
