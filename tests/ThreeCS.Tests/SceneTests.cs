@@ -24,7 +24,7 @@ public static partial class Tests
         Equal(2, await Children(three, scene), "children after Add of three with count 2");
         await scene.Add(second);
         await scene.Remove(first);
-        Equal(new[] { mesh.Reference, second.Reference }.Length, await Children(three, scene), "children after Add and Remove");
+        Equal(2, await Children(three, scene), "children after Add and Remove");
         await scene.Clear();
         Equal(0, await Children(three, scene), "children after Clear");
     }
@@ -40,7 +40,9 @@ public static partial class Tests
         Equal(5, await three.GetAsync<int>(item, "renderOrder"), "render order");
         await item.UpdateMatrixWorld(false);
         Equal((2f, 1f, 3f), (item.MatrixWorld.M11, item.MatrixWorld.M41, item.MatrixWorld.M43), "matrix world scale and translation");
-        Near(1, (item.MatrixWorld * item.MatrixWorldInverse).M44 * (item.MatrixWorld * item.MatrixWorldInverse).M11, "inverse");
+        var identity = item.MatrixWorld * item.MatrixWorldInverse;
+        Near(1, identity.M11, "matrix world inverse");
+        Near(1, identity.M44, "matrix world inverse");
 
         await item.SetRotation(0, 0, Math.PI / 2, "ZYX");
         Equal("ZYX", await three.GetAsync<string>(item, "rotation.order"), "rotation order");

@@ -100,14 +100,16 @@ public static partial class Tests
         var font = await (await FontLoader.CreateAsync(three)).ParseAsync(Typeface);
         var text = await ShapeGeometry.CreateAsync(three, await font.GenerateShapesAsync("AA", 10));
         var mesh = await three.CreateMeshAsync(text, await MeshBasicMaterial.CreateAsync(three));
-        Equal((18f, 10f), ((await GeometryMax(three, text)).X, (await GeometryMax(three, text)).Y), "text geometry extent");
+        var textMax = await GeometryMax(three, text);
+        Equal((18f, 10f), (textMax.X, textMax.Y), "text geometry extent");
         Equal("ShapeGeometry", await three.GetAsync<string>(mesh, "geometry.type"), "text mesh");
 
         var svg = await (await SvgLoader.CreateAsync(three)).ParseAsync(
             "<svg xmlns='http://www.w3.org/2000/svg'><rect x='1' y='2' width='3' height='4'/><circle cx='20' cy='20' r='2'/></svg>");
         Equal(2, await three.GetAsync<int>(svg, "length"), "shapes from the SVG");
         var fromSvg = await ShapeGeometry.CreateAsync(three, svg);
-        Equal((22f, 22f), ((await GeometryMax(three, fromSvg)).X, (await GeometryMax(three, fromSvg)).Y), "SVG geometry extent");
+        var svgMax = await GeometryMax(three, fromSvg);
+        Equal((22f, 22f), (svgMax.X, svgMax.Y), "SVG geometry extent");
     }
 
     static async Task ShapesFromPoints(Three three)
