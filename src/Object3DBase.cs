@@ -78,6 +78,7 @@ public abstract partial class Object3DBase : ThreeReference, IObject3D {
 			try
 			{
 				((IJSInProcessObjectReference)Reference).InvokeVoid("remove", item.Reference);
+				ThreeItems.RemoveAll(child => child == item);
 			}
 			catch(JSException ex)
 			{
@@ -100,6 +101,7 @@ public abstract partial class Object3DBase : ThreeReference, IObject3D {
 				references[i++] = item.Reference;
 			}
 			((IJSInProcessObjectReference)Three.Reference).InvokeVoid("remove", Reference, references, count);
+			ThreeItems.RemoveAll(child => Array.IndexOf(references, child.Reference, 0, i) >= 0);
 			await Task.CompletedTask;
 		}
 		finally

@@ -91,12 +91,13 @@ namespace ThreeCS
 		{
 			// Loads the script module first; its exported create function then supplies the object
 			// all later calls use.
-			reference = await JSRuntime.InvokeAsync<IJSObjectReference>(
+			var module = await JSRuntime.InvokeAsync<IJSObjectReference>(
 				identifier: "import", ["./_content/Three/js/three.interop.js"]);
 
-			// This replaces the module reference, so only the created object is kept and later
-			// disposed.
-			reference = await reference.InvokeAsync<IJSObjectReference>(identifier: "create");
+			// Only the created object is kept and later disposed; the module reference is released
+			// once it has served.
+			reference = await module.InvokeAsync<IJSObjectReference>(identifier: "create");
+			await module.DisposeAsync();
 		}
 
 		public async Task SetAsync(IThreeReference threeReference, string method, object value)

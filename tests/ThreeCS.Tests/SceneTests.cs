@@ -25,6 +25,8 @@ public static partial class Tests
         await scene.Add(second);
         await scene.Remove(first);
         Equal(2, await Children(three, scene), "children after Add and Remove");
+        // A removed child is no longer the scene's: Clear leaves it alone once it is disposed.
+        await first.DisposeAsync();
         await scene.Clear();
         Equal(0, await Children(three, scene), "children after Clear");
     }
