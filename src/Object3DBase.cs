@@ -101,7 +101,8 @@ public abstract partial class Object3DBase : ThreeReference, IObject3D {
 				references[i++] = item.Reference;
 			}
 			((IJSInProcessObjectReference)Three.Reference).InvokeVoid("remove", Reference, references, count);
-			ThreeItems.RemoveAll(child => Array.IndexOf(references, child.Reference, 0, i) >= 0);
+			var removed = new HashSet<IJSObjectReference>(references.Take(i));
+			ThreeItems.RemoveAll(child => removed.Contains(child.Reference));
 			await Task.CompletedTask;
 		}
 		finally
