@@ -5,10 +5,10 @@ public partial class FBXLoader : ThreeReference {
     public override string TypeIdentifier { get; }
 
     public static async Task<FBXLoader> CreateAsync(Three three) {
-        var FBXLoader = new FBXLoader(three);
-        await FBXLoader.RegisterAsync();
+        var fbxLoader = new FBXLoader(three);
+        await fbxLoader.RegisterAsync();
 
-        return FBXLoader;
+        return fbxLoader;
     }
 
     public async Task<Scene> LoadFbxScene(

@@ -5,10 +5,10 @@ public sealed partial class GLTFLoader : ThreeReference {
     public override string TypeIdentifier { get; }
 
     public static async Task<GLTFLoader> CreateAsync(Three three) {
-        var GLTFLoader = new GLTFLoader(three);
-        await GLTFLoader.RegisterAsync();
+        var gltfLoader = new GLTFLoader(three);
+        await gltfLoader.RegisterAsync();
 
-        return GLTFLoader;
+        return gltfLoader;
     }
 
     /// <summary>
