@@ -5,10 +5,9 @@ namespace ThreeCS.Loaders;
 public sealed partial class SvgLoader : ThreeReference {
     public override string TypeIdentifier { get; }
 
-    public async Task<Shape> ParseAsync(string fontJson) {
-        // The parameter holds SVG markup even though it is named fontJson; parsing runs in the
-        // browser.
-        var jsReference = await Three.Reference.InvokeAsync<IJSObjectReference>("svg", Reference, fontJson);
+    public async Task<Shape> ParseAsync(string svgMarkup) {
+        // Parsing runs in the browser.
+        var jsReference = await Three.Reference.InvokeAsync<IJSObjectReference>("svg", Reference, svgMarkup);
         return Shape.FromReference(Three, jsReference);
     }
     
