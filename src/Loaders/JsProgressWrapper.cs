@@ -3,7 +3,7 @@ using Microsoft.JSInterop;
 namespace ThreeCS.Loaders
 {
     /// <summary>
-    /// This is a stown to make variable arguments persist until they are released by GC
+    /// This is a wrapper to make variable arguments persist until they are released by GC
     /// </summary>
     public class JsProgressWrapper
     {
