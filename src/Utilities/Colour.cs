@@ -3,7 +3,7 @@ namespace ThreeCS.Utilities;
 public sealed class Colour {
     public int Rgb { get; set; }
     public double Opacity { get; set; }
-    private bool IsOpaque => Opacity < 1.0;
+    private bool IsTransparent => Opacity < 1.0;
 
     /// <summary>
     /// lineWidth must not be null, because Value throws InvalidOperationException on null.
