@@ -11,7 +11,7 @@ public partial class MeshBasicMaterial : ThreeReference, IMaterial, IAsyncDispos
     /// <param name="three">Three</param>
     /// <returns>MeshBasicMaterial</returns>
     public static async Task<MeshBasicMaterial> CreateAsync(Three three,
-        double color = 16777215,
+        double color = 0xffffff,
         ITexture? map = null,
         Blending? blending = null,
         bool depthTest = true,
@@ -20,7 +20,7 @@ public partial class MeshBasicMaterial : ThreeReference, IMaterial, IAsyncDispos
         Side side = Side.FrontSide,
         bool wireframe = false)
     {
-        // The default color 16777215 is 0xFFFFFF, white; side is passed as its integer value.
+        // The default color 0xffffff is white; side is passed as its integer value.
         var instance = new MeshBasicMaterial(three);
 
         await instance.RegisterAsync(color, map?.Reference, blending, depthTest, transparent, opacity, (int)side, wireframe);
