@@ -5,8 +5,7 @@ namespace ThreeCS
 	public partial class WebGlRenderer : ThreeReference
 	{
 		/// <summary>
-		/// Has no setter and is not set in the code shown here, so it stays null unless a
-		/// constructor assigns it.
+		/// Has no setter; the constructor assigns it.
 		/// </summary>
 		public override string TypeIdentifier { get; }
 
