@@ -32,9 +32,7 @@ namespace ThreeCS
 
             // Wrapping through FromReference ties the new object to the same Three instance that
             // owns this font.
-            var obj = Object3D.FromReference(Three, objJSRef);
-
-            return obj;
+            return Object3D.FromReference(Three, objJSRef);
         }
     }
 }

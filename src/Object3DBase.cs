@@ -137,8 +137,7 @@ public abstract partial class Object3DBase : ThreeReference, IObject3D {
 	public async Task<Vector3D> GetPosition()
 	{
 		var pos = await Three.GetAsync<Position>(this, "position");
-		var vector = new Vector3D(pos.X, pos.Y, pos.Z);
-		return vector;
+		return new Vector3D(pos.X, pos.Y, pos.Z);
 	}
 
 	public void SetPosition(Vector3D vector)

@@ -23,9 +23,7 @@ namespace ThreeCS.Loaders
             // The JavaScript load call returns a texture handle that is wrapped below;
             // ConfigureAwait(false) means the continuation may not run on the caller's context.
             var intermediateReference = await Reference.InvokeAsync<IJSObjectReference>("load", textureUri).ConfigureAwait(false);
-            var texture = Texture.FromReference(Three, intermediateReference);
-
-            return texture;
+            return Texture.FromReference(Three, intermediateReference);
         }
     }
 }
