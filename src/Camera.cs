@@ -51,11 +51,11 @@ namespace ThreeCS
         /// Clones the camera on the JavaScript side.
         /// </summary>
         /// <returns>A new JS object reference for the cloned camera.</returns>
-        public async Task<Microsoft.JSInterop.IJSObjectReference?> CloneAsync()
+        public async Task<IJSObjectReference?> CloneAsync()
         {
             // The clone is a bare JS reference, not wrapped in a C# camera, so the caller owns it
             // and must dispose it; the nullable return type is not enforced by the call itself.
-            return await Reference.InvokeAsync<Microsoft.JSInterop.IJSObjectReference>("clone");
+            return await Reference.InvokeAsync<IJSObjectReference>("clone");
         }
 
         /// <summary>
